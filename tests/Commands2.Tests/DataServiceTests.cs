@@ -8,10 +8,6 @@ using Server::Commands2.Web;
 using Server::Commands2.Web.Services;
 using Xunit;
 
-// Mono's configuration system can hand a thread that reads it while another one loads it
-// nothing, and the tests of both classes read it on first use.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Commands2.Tests
 {
     /// <summary>

@@ -75,7 +75,8 @@ namespace Commands2.Tests
             Task task = AddTask(context, "Buy stamps", 3);
 
             Assert.True(task.ID > 0);
-            Assert.Contains(LoadCategory(new DataContext(), 3), t => t.ID == task.ID && t.Name == "Buy stamps");
+            var reader = new DataContext();
+            Assert.Contains(reader.Load(reader.GetTasksQuery(), null, null).Entities, t => t.ID == task.ID && t.Name == "Buy stamps");
 
             context.Tasks.Remove(task);
             context.SubmitChanges(null, null);
