@@ -33,7 +33,8 @@ namespace Commands2.Example
             // The grid's selected row, then the context menu's item for the target category.
             viewModel.SelectedTask = viewModel.Tasks.Single(t => t.ID == long.Parse(args[1]));
             viewModel.MoveToCommand.Execute((TaskCategoryEnum)Enum.Parse(typeof(TaskCategoryEnum), args[2]));
-            Console.WriteLine("Moved task " + args[1] + " to " + args[2] + ".");
+            // A move that the server refused leaves the task in the list.
+            Console.WriteLine((viewModel.Tasks.Contains(viewModel.SelectedTask) ? "Could not move task " : "Moved task ") + args[1] + " to " + args[2] + ".");
             Print(viewModel);
         }
 

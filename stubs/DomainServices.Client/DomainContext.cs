@@ -1,6 +1,6 @@
 // Stand-in: the domain context of the WCF RIA Services client half. Each load or submit is done
-// before the call returns; then the callback gets the operation, and an error that it holds is
-// thrown.
+// before the call returns; then the callback gets the operation, and an error that it holds and
+// does not mark handled is thrown.
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
@@ -29,7 +29,24 @@ namespace System.ServiceModel.DomainServices.Client
         public bool HasSideEffects { get; private set; }
     }
 
-    public sealed class LoadOperation<TEntity> where TEntity : Entity
+    public abstract class OperationBase
+    {
+        public Exception Error { get; internal set; }
+
+        public bool HasError
+        {
+            get { return this.Error != null; }
+        }
+
+        internal bool IsErrorHandled { get; private set; }
+
+        public void MarkErrorAsHandled()
+        {
+            this.IsErrorHandled = true;
+        }
+    }
+
+    public sealed class LoadOperation<TEntity> : OperationBase where TEntity : Entity
     {
         internal LoadOperation()
         {
@@ -40,13 +57,10 @@ namespace System.ServiceModel.DomainServices.Client
         /// The entities as the context holds them.
         /// </summary>
         public IEnumerable<TEntity> Entities { get; internal set; }
-
-        public Exception Error { get; internal set; }
     }
 
-    public sealed class SubmitOperation
+    public sealed class SubmitOperation : OperationBase
     {
-        public Exception Error { get; internal set; }
     }
 
     public abstract class DomainContext
@@ -102,7 +116,7 @@ namespace System.ServiceModel.DomainServices.Client
             {
                 operation.Error = ex;
             }
-            Complete(callback, operation, operation.Error);
+            Complete(callback, operation);
             return operation;
         }
 
@@ -140,19 +154,44 @@ namespace System.ServiceModel.DomainServices.Client
             {
                 operation.Error = ex;
             }
-            Complete(callback, operation, operation.Error);
+            Complete(callback, operation);
             return operation;
         }
 
-        private static void Complete<TOperation>(Action<TOperation> callback, TOperation operation, Exception error)
+        /// <summary>
+        /// Undoes every pending insert, edit and removal.
+        /// </summary>
+        public void RejectChanges()
+        {
+            foreach (EntitySet entitySet in this.EntityContainer.EntitySets)
+            {
+                foreach (Entity entity in entitySet.Entities.Where(e => e.IsNew).ToList())
+                {
+                    entitySet.Entities.Remove(entity);
+                    entity.EntitySet = null;
+                }
+                foreach (Entity entity in entitySet.Removed)
+                {
+                    entity.EntitySet = entitySet;
+                    entitySet.Entities.Add(entity);
+                }
+                entitySet.Removed.Clear();
+                foreach (Entity entity in entitySet.Entities.Where(e => e.Original != null))
+                {
+                    entity.AcceptChanges(entity.Original);
+                }
+            }
+        }
+
+        private static void Complete<TOperation>(Action<TOperation> callback, TOperation operation) where TOperation : OperationBase
         {
             if (callback != null)
             {
                 callback(operation);
             }
-            if (error != null)
+            if (operation.HasError && !operation.IsErrorHandled)
             {
-                throw error;
+                throw operation.Error;
             }
         }
     }

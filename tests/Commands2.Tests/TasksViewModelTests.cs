@@ -68,6 +68,25 @@ namespace Commands2.Tests
         }
 
         [Fact]
+        public void AMoveThatTheServerRefusesLeavesTheTaskWhereItWas()
+        {
+            Task added = AddTask(new DataContext(), "Fix the gutter", 5);
+            var viewModel = new TasksViewModel();
+            viewModel.SelectedTaskCategory = viewModel.TaskCategories.Single(c => c.ID == (long)TaskCategoryEnum.Ticklers);
+            Task task = viewModel.Tasks.Single(t => t.ID == added.ID);
+            var other = new DataContext();
+            other.Tasks.Remove(LoadCategory(other, 5).Single(t => t.ID == task.ID));
+            other.SubmitChanges(null, null);
+
+            viewModel.SelectedTask = task;
+            viewModel.MoveToCommand.Execute(TaskCategoryEnum.Reference);
+
+            Assert.Contains(task, viewModel.Tasks);
+            Assert.Equal(5, task.TaskCategoryID);
+            viewModel.DataContext.SubmitChanges(null, null);
+        }
+
+        [Fact]
         public void AnAddedTaskIsStoredWithANewIdAndARemovedOneIsGone()
         {
             var context = new DataContext();

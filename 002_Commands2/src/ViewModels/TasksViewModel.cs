@@ -179,6 +179,13 @@ namespace Commands2.ViewModels
 
         public virtual void MoveToCompleted(SubmitOperation so)
         {
+            // A move that the server refused is undone, so the task stays in the shown category.
+            if (so.HasError)
+            {
+                so.MarkErrorAsHandled();
+                this.DataContext.RejectChanges();
+            }
+
             // The moved task no longer matches the shown category and drops out without a reload;
             // for example, with category 2 shown, a task moved to 4 is removed.
             this.Tasks = this.Tasks.Where(t => t.TaskCategoryID == this.SelectedTaskCategory.ID);
