@@ -38,7 +38,7 @@ namespace System.ServiceModel.DomainServices.EntityFramework
     {
         /// <summary>
         /// Attaches the client's entity as modified. The original gives the values the client
-        /// started from; since it carries only the round-tripped members, every member is saved.
+        /// started from in its round-tripped members only, so every member is saved.
         /// </summary>
         public static void AttachAsModified<T>(this ObjectSet<T> objectSet, T current, T original) where T : class
         {
