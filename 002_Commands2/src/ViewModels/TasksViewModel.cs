@@ -104,7 +104,7 @@ namespace Commands2.ViewModels
             {
                 // Each flag is false only for the category being shown; for example, ID 1 hides
                 // the move to the inbox.
-                return !(this.SelectedTaskCategory.ID == 1);
+                return !(this.SelectedTaskCategory.ID == (long)TaskCategoryEnum.Inbox);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Commands2.ViewModels
         {
             get
             {
-                return !(this.SelectedTaskCategory.ID == 2);
+                return !(this.SelectedTaskCategory.ID == (long)TaskCategoryEnum.Actions);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Commands2.ViewModels
         {
             get
             {
-                return !(this.SelectedTaskCategory.ID == 3);
+                return !(this.SelectedTaskCategory.ID == (long)TaskCategoryEnum.Waiting);
             }
         }
 
@@ -128,7 +128,7 @@ namespace Commands2.ViewModels
         {
             get
             {
-                return !(this.SelectedTaskCategory.ID == 4);
+                return !(this.SelectedTaskCategory.ID == (long)TaskCategoryEnum.Someday);
             }
         }
 
@@ -136,7 +136,7 @@ namespace Commands2.ViewModels
         {
             get
             {
-                return !(this.SelectedTaskCategory.ID == 5);
+                return !(this.SelectedTaskCategory.ID == (long)TaskCategoryEnum.Ticklers);
             }
         }
 
@@ -144,7 +144,7 @@ namespace Commands2.ViewModels
         {
             get
             {
-                return !(this.SelectedTaskCategory.ID == 6);
+                return !(this.SelectedTaskCategory.ID == (long)TaskCategoryEnum.Reference);
             }
         }
 
